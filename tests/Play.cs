@@ -39,6 +39,11 @@ static class Play
         Frames(1);
     }
 
+    // Nothing that touches the player ends the game.
+    public static void Untouchable() => Find("Player").GetComponent<Collider2D>().enabled = false;
+
+    public static Vector3 Viewport(Transform transform) => Find("GameCamera").GetComponent<Camera>().WorldToViewportPoint(transform.position);
+
     public static Transform Spawn(string prefab, float x, float y) =>
         (Transform)Object.Instantiate(Resources.Load(prefab, typeof(Transform)), new Vector3(x, y, 0), Quaternion.identity);
 }

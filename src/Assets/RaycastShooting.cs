@@ -57,6 +57,7 @@ public class RaycastShooting : MonoBehaviour {
                 var bullet = (Transform)Instantiate(BulletPrefab, FirePoint.transform.position, Quaternion.identity);
                 Rigidbody2D bulletBody = bullet.GetComponent<Rigidbody2D>();
                 bulletBody.velocity = Vector3.up * 20;
+                Effect();
                 GunShotSoundSource.Play();
                 CountUp = 0;
             }
@@ -70,6 +71,7 @@ public class RaycastShooting : MonoBehaviour {
                 var bullet = (Transform)Instantiate(BulletPrefab, FirePoint.transform.position, Quaternion.identity);
                 Rigidbody2D bulletBody = bullet.GetComponent<Rigidbody2D>();
                 bulletBody.velocity = Vector3.up * 20;
+                Effect();
                 GunShotSoundSource.Play();
                 CountUp = 0;
             }
