@@ -201,16 +201,24 @@ namespace UnityEngine
         {
             var active = scene.Where(o => o.activeInHierarchy).ToList();
             foreach (var body in active.Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null)) body.transform.position += body.velocity * FixedStep;
-            var colliders = active.Select(o => o.GetComponent<Collider2D>()).Where(c => c != null && c.enabled).ToList();
+            // Sorted by their lowest point, each collider meets only those that start below its top.
+            var colliders = active.Select(o => o.GetComponent<Collider2D>()).Where(c => c != null && c.enabled).OrderBy(c => c.transform.position.y - c.radius).ToList();
             var overlapping = new HashSet<(Collider2D, Collider2D)>();
+            var entered = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
-                for (int j = i + 1; j < colliders.Count; j++)
+            {
+                Collider2D a = colliders[i];
+                float top = a.transform.position.y + a.radius;
+                for (int j = i + 1; j < colliders.Count && colliders[j].transform.position.y - colliders[j].radius < top; j++)
                 {
-                    Collider2D a = colliders[i], b = colliders[j];
+                    Collider2D b = colliders[j];
                     float dx = a.transform.position.x - b.transform.position.x, dy = a.transform.position.y - b.transform.position.y, reach = a.radius + b.radius;
-                    if (dx * dx + dy * dy < reach * reach) overlapping.Add((a, b));
+                    if (dx * dx + dy * dy >= reach * reach) continue;
+                    overlapping.Add((a, b));
+                    overlapping.Add((b, a));
+                    if (!touching.Contains((a, b))) entered.Add((a, b));
                 }
-            var entered = overlapping.Where(pair => !touching.Contains(pair)).ToList();
+            }
             touching = overlapping;
             foreach (var (a, b) in entered)
             {
