@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float FixedStep = 0.02f;
+        const float FixedStep = 0.02f;
 
         internal static readonly List<GameObject> scene = new List<GameObject>();
         internal static readonly List<GameObject> destroyQueue = new List<GameObject>();
