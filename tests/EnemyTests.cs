@@ -112,4 +112,21 @@ public class EnemyTests
         Hit(three);
         Assert.Equal(1100, ScoreUpdate.GlobalScore);
     }
+
+    [Fact]
+    public void TwoBulletsInOneStepOnTheLastHealthStillKill()
+    {
+        Play.Level(2);
+        Play.Calm();
+        Play.Untouchable();
+        foreach (var (prefab, hits) in new[] { ("EnemyType1", 2), ("EnemyType2", 0), ("EnemyType3", 2) })
+        {
+            var ship = Play.Spawn(prefab, 5, 3);
+            Play.Frames(1);
+            for (int i = 0; i < hits; i++) Hit(ship);
+            Play.Spawn("FriendlyBullet", ship.position.x, ship.position.y);
+            Hit(ship);
+            Assert.Empty(Play.Clones(prefab));
+        }
+    }
 }

@@ -65,11 +65,12 @@ public class GameOverTests
         Play.Frames(1);
         Assert.Equal(0, Time.timeScale);
         Assert.False(music.isPlaying);
-        Assert.Equal("700", Play.Find("PauseScore").GetComponent<UILabel>().text);
-        Assert.Equal("100", Play.Find("PauseHighscore").GetComponent<UILabel>().text);
+        Assert.Equal("100", Play.Find("PauseScore").GetComponent<UILabel>().text);
+        Assert.Equal("700", Play.Find("PauseHighscore").GetComponent<UILabel>().text);
         Play.Find("MusicBar").GetComponent<UISlider>().value = 0.5f;
         Play.Find("_GM").BroadcastMessage("MusicValueChanged");
-        Assert.False(PlayerPrefs.HasKey("MusicVolume"));
+        Assert.Equal(0.5f, PlayerPrefs.GetFloat("MusicVolume"));
+        Assert.Equal(0.5f, music.volume);
         var at = ship.position;
         Play.Frames(60);
         Assert.Equal(at, ship.position);

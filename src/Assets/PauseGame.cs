@@ -61,6 +61,7 @@ public class PauseGame : MonoBehaviour {
         {
             PlayerPrefs.SetFloat("MusicVolume", Slide.value);// change the player pref value to be that of the slider value.
             PlayerPrefs.SetInt("MusicSet", 1); // Set the condition for what the Music is set at (1 means its been set by the player (volume against 0).
+            MusicPlayer.volume = Slide.value;
         }
 
     }
@@ -90,16 +91,16 @@ public class PauseGame : MonoBehaviour {
             if (PlayerPrefs.GetInt("MusicSet") == 1)
             {
                 MusicSlider.GetComponent<UISlider>().value = PlayerPrefs.GetFloat("MusicVolume");
-                MusicValLoaded = true;
             }
+            MusicValLoaded = true;
             if (PlayerPrefs.GetInt("SFXSet") == 1)
             {
                 SFXSlider.GetComponent<UISlider>().value = PlayerPrefs.GetFloat("SFXVolume");
-                SFXValLoaded = true;
             }
+            SFXValLoaded = true;
 
-            ScoreText.GetComponent<UILabel>().text = string.Empty + PlayerPrefs.GetInt("Highscore");
-            HighscoreText.GetComponent<UILabel>().text = string.Empty + ScoreUpdate.GlobalScore;
+            ScoreText.GetComponent<UILabel>().text = string.Empty + ScoreUpdate.GlobalScore;
+            HighscoreText.GetComponent<UILabel>().text = string.Empty + PlayerPrefs.GetInt("Highscore");
 
             PausePanel.SetActive(true);
             MusicSlider.GetComponent<UIKeyNavigation>().enabled = true;

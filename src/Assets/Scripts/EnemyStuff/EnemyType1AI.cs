@@ -156,7 +156,7 @@ public class EnemyType1AI : MonoBehaviour {
 			LeaveArea = true;
 		}
 		//If the enemy health has completely been depleted, destroy enemy and increase score by 150
-		if (Health == 0)
+		if (Health <= 0)
 		{
 			Destroy(this.gameObject);
 			GMObject.BroadcastMessage("EnemyKilledCombo");

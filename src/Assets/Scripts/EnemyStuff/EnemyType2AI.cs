@@ -138,7 +138,7 @@ public class EnemyType2AI : MonoBehaviour {
 		//Determine Gameobject and set it to the variable ViewportPos
 		ViewportPos = GameCameraObject.WorldToViewportPoint(this.transform.position);
 		//if the enemy health is brought to zero, destroy the enemy and increase the score by 100
-		if (Health == 0)
+		if (Health <= 0)
 		{
 			GMObject.BroadcastMessage("AddScore", 100);
 			GMObject.BroadcastMessage("EnemyKilledCombo");

@@ -141,7 +141,7 @@ public class EnemyType3AI : MonoBehaviour {
 		ViewportPos = GameCameraObject.WorldToViewportPoint(this.transform.position);
 		//If the health has been determined to be zero, destroy the game object and add points to the score cartridge,
 		//then determine if the player has made a combo.
-		if (Health == 0)
+		if (Health <= 0)
 		{
 			GMObject.BroadcastMessage("AddScore", 250);
 			GMObject.BroadcastMessage("EnemyKilledCombo");
