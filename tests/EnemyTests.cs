@@ -10,7 +10,6 @@ public class EnemyTests
         Play.Frames(4);
     }
 
-    // Job 7.
     [Fact]
     public void WavesOfThreeComeFromTheTopEdgeEveryThreeSeconds()
     {
@@ -30,7 +29,6 @@ public class EnemyTests
         Assert.All(next.Zip(points), pair => Assert.InRange(pair.First.transform.position.x - pair.Second.position.x, -0.2f, 0.2f));
     }
 
-    // Job 8.
     [Fact]
     public void Type1SweepsThenLeavesWhileTypes2And3Fall()
     {

@@ -12,7 +12,6 @@ public class FlightTests
         Play.Calm();
     }
 
-    // Job 5.
     [Fact]
     public void ThePlayerStartsBottomCentreAndFliesWithTheKeysUntilTheEdgeHoldsIt()
     {
@@ -44,7 +43,6 @@ public class FlightTests
         Assert.True(player.position.y > -4);
     }
 
-    // Job 6.
     [Fact]
     public void FireShootsRisingBulletsEachWithATrailThatGoesPastTheTop()
     {

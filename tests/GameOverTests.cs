@@ -4,7 +4,6 @@ using Xunit;
 
 public class GameOverTests
 {
-    // Job 10.
     [Fact]
     public void AnEnemyBulletEndsTheGameClearsItSavesTheHighscoreAndReturnGoesToTheMenu()
     {
@@ -49,7 +48,6 @@ public class GameOverTests
         }
     }
 
-    // Job 11.
     [Fact]
     public void PauseStopsTheGameAndShowsTheScoresUntilTheSecondPress()
     {
@@ -112,7 +110,6 @@ public class GameOverTests
         Assert.Equal(1, Time.timeScale);
     }
 
-    // Job 12.
     [Fact]
     public void InGameVolumesFollowTheSavedOnes()
     {
@@ -130,7 +127,6 @@ public class GameOverTests
         Assert.Equal(0.6f, sound.volume);
     }
 
-    // Job 13.
     [Fact]
     public void F12ShowsTheFrameCounterAndHidesIt()
     {
@@ -145,7 +141,6 @@ public class GameOverTests
         Assert.Null(Play.Find("FPSLabel"));
     }
 
-    // Job 14.
     [Fact]
     public void TheBackgroundMovesDownTwoUnitsASecondAndWrapsOverItsTile()
     {

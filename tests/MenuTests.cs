@@ -7,7 +7,6 @@ public class MenuTests
 
     static void Set<T>(string name, System.Action<T> change) where T : Component => change(Play.Find(name).GetComponent<T>());
 
-    // Job 1.
     [Fact]
     public void IntroFadesTheOverlaysHoldingTheCursorThenLoadsTheMenu()
     {
@@ -27,7 +26,6 @@ public class MenuTests
         Assert.Equal(1, Engine.Level);
     }
 
-    // Job 2.
     [Fact]
     public void StartShowsTheDifficultiesWithHardLockedThenStandardLoadsTheGame()
     {
@@ -84,7 +82,6 @@ public class MenuTests
         Assert.True(Engine.QuitRequested);
     }
 
-    // Job 3.
     [Fact]
     public void TheMenuShowsTheSavedHighscore()
     {
@@ -95,7 +92,6 @@ public class MenuTests
         Assert.Equal("Current Highscore: 1234", Play.Find("Label").GetComponent<UILabel>().text);
     }
 
-    // Job 4.
     [Fact]
     public void OptionsShowDefaultsOnTheFirstRunAndSaveChangesOnceLoaded()
     {

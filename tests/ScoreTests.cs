@@ -3,7 +3,7 @@ using Xunit;
 
 public class ScoreTests
 {
-    // Job 9: kills reach _GM as the enemies send them; quick kills raise the combo, a pause resets it.
+    // Kills reach _GM as the enemies send them; quick kills raise the combo, a pause resets it.
     [Fact]
     public void KillsScoreTimesTheComboAndAPauseResetsIt()
     {
