@@ -46,30 +46,30 @@ public class SpawnerAI : MonoBehaviour {
 
 				//Spawn point 1
 				if (EnemyTypeRAND1 >= 0 && EnemyTypeRAND1 <= 15) {
-						Transform spawner_SPAWNED1 = Instantiate (EnemyType1, SpawnPoint1.transform.position, Quaternion.identity) as Transform;
+						Instantiate (EnemyType1, SpawnPoint1.transform.position, Quaternion.identity);
 				} else if (EnemyTypeRAND1 >= 16 && EnemyTypeRAND1 <= 30) {
-						Transform spawner_SPAWNED2 = Instantiate (EnemyType2, SpawnPoint1.transform.position, Quaternion.identity) as Transform;
+						Instantiate (EnemyType2, SpawnPoint1.transform.position, Quaternion.identity);
 				} else if (EnemyTypeRAND1 >= 31 && EnemyTypeRAND1 <= 40) {
 
-						Transform spawner_SPAWNED3 = Instantiate (EnemyType3, SpawnPoint1.transform.position, Quaternion.identity) as Transform;
+						Instantiate (EnemyType3, SpawnPoint1.transform.position, Quaternion.identity);
 				}
 		
 				//Spawn point 2
 				if (EnemyTypeRAND2 >= 0 && EnemyTypeRAND2 <= 15) {
-						Transform spawner_SPAWNED4 = Instantiate (EnemyType1, SpawnPoint2.transform.position, Quaternion.identity) as Transform;
+						Instantiate (EnemyType1, SpawnPoint2.transform.position, Quaternion.identity);
 				} else if (EnemyTypeRAND2 >= 16 && EnemyTypeRAND2 <= 30) {
-						Transform spawner_SPAWNED5 = Instantiate (EnemyType2, SpawnPoint2.transform.position, Quaternion.identity) as Transform;
+						Instantiate (EnemyType2, SpawnPoint2.transform.position, Quaternion.identity);
 				} else if (EnemyTypeRAND2 >= 31 && EnemyTypeRAND2 <= 40) {
-						Transform spawner_SPAWNED6 = Instantiate (EnemyType3, SpawnPoint2.transform.position, Quaternion.identity) as Transform;
+						Instantiate (EnemyType3, SpawnPoint2.transform.position, Quaternion.identity);
 				}
 
 				//Spawn point 3
 				if (EnemyTypeRAND3 >= 0 && EnemyTypeRAND3 <= 15) {
-						Transform spawner_SPAWNED7 = Instantiate (EnemyType1, SpawnPoint3.transform.position, Quaternion.identity) as Transform;
+						Instantiate (EnemyType1, SpawnPoint3.transform.position, Quaternion.identity);
 				} else if (EnemyTypeRAND3 >= 16 && EnemyTypeRAND3 <= 30) {
-						Transform spawner_SPAWNED8 = Instantiate (EnemyType2, SpawnPoint3.transform.position, Quaternion.identity) as Transform;
+						Instantiate (EnemyType2, SpawnPoint3.transform.position, Quaternion.identity);
 				} else if (EnemyTypeRAND3 >= 31 && EnemyTypeRAND3 <= 40) {
-						Transform spawner_SPAWNED9 = Instantiate (EnemyType3, SpawnPoint3.transform.position, Quaternion.identity) as Transform;
+						Instantiate (EnemyType3, SpawnPoint3.transform.position, Quaternion.identity);
 				}
 
 

@@ -95,8 +95,7 @@ public class MenuScript : MonoBehaviour
     public void OnEnableDifficultyWindow()
     {
 
-        GameObject gO = GameObject.Find("DifficultyDropdown");
-        UICamera.selectedObject = gO;
+        UICamera.selectedObject = GameObject.Find("DifficultyDropdown");
 
     }
 
